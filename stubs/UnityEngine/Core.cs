@@ -76,6 +76,8 @@ namespace UnityEngine {
 
 		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type); }
 
+		public T[] GetComponentsInChildren<T>() where T : Component { return transform.GetComponentsInChildren<T>(); }
+
 		/// <summary>Calls the named method on every script of this object, private ones too.</summary>
 		public void SendMessage(string methodName, object value = null) {
 			foreach (MonoBehaviour m in components.OfType<MonoBehaviour>().ToList()) {
