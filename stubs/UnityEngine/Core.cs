@@ -59,6 +59,8 @@ namespace UnityEngine {
 		internal readonly List<Component> components = new List<Component>();
 		internal bool kept;
 
+		public GameObject gameObject { get { return this; } }
+
 		public GameObject(string name) {
 			this.name = name;
 			transform = AddComponent<Transform>();
