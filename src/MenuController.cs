@@ -41,6 +41,7 @@ public class MenuController: MonoBehaviour {
 	private List<Vector3> marbleLocations;
 	private Vector3 startingMarbleLocation;
 	private DialogueWindows dialogueWindows;
+	private bool quitDialogueOpen;
 
 	private void Start() {
 		marbleMuseSave = MarbleMuseSave.Instance;
@@ -89,8 +90,13 @@ public class MenuController: MonoBehaviour {
 		SetupMenu();
 	}
 
+	/// <summary>
+	/// The quit dialogue is opened from the main menu and the others from the settings menu, so
+	/// closing one returns to the menu it came from.
+	/// </summary>
 	private void closedDialogue (object sender, System.EventArgs args) {
-		menuObject.mode = "SettingsMenu";
+		menuObject.mode = quitDialogueOpen ? "MainMenu" : "SettingsMenu";
+		quitDialogueOpen = false;
 	}
 
 	private void SetupMenu() {
@@ -297,6 +303,7 @@ public class MenuController: MonoBehaviour {
 				if (!Application.isWebPlayer) {
 					menuObject.mode = "Dialogue";
 					dialogueWindows.mode = "quit";
+					quitDialogueOpen = true;
 				}
 			}
 			if (Input.GetMouseButtonDown(0) && lastRollOver != null) {

@@ -252,7 +252,7 @@ namespace UnityEngine {
 		}
 
 		/// <summary>Ends every object that DontDestroyOnLoad did not keep and builds the scene.</summary>
-		internal static void Load(string scene) {
+		public static void Load(string scene) {
 			foreach (GameObject g in objects.ToList())
 				if (!RootOf(g).gameObject.kept)
 					Remove(g);
