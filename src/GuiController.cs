@@ -96,9 +96,9 @@ public class GuiController : MonoBehaviour {
         this.sceneLoader = (GameObject.FindGameObjectWithTag("SceneChanger").GetComponent("SceneLoader") as SceneLoader);
         this.audioController = (GetComponent("AudioController") as AudioController);
 
-        // DialogueWindows gets the shared save, skin, audio source and Steam controller, and is
-        // drawn from OnGUI through UpdateGUI.
-        this.dialogueWindows = new DialogueWindows(this.marbleMuseSave, this.guiSkin, this.GetComponent<AudioSource>(), this.steamController);
+        // DialogueWindows gets the shared save, skin, the music's audio source on the main camera
+        // and the Steam controller, and is drawn from OnGUI through UpdateGUI.
+        this.dialogueWindows = new DialogueWindows(this.marbleMuseSave, this.guiSkin, Camera.main.GetComponent<AudioSource>(), this.steamController);
         this.dialogueWindows.dialogueClosed += new System.EventHandler(this.closedDialogue);
     }
 
