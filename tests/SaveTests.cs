@@ -4,8 +4,8 @@ using Xunit;
 public class SaveTests {
 	[Fact]
 	public void ProgressAndPreferencesOutlastARestartAndClearingKeepsThePreferences() {
-		string data = Game.Restart();
-		MarbleMuseSave save = MarbleMuseSave.Instance;
+		string data = Game.NewDataFolder();
+		MarbleMuseSave save = Game.Save(data);
 		Assert.Equal(1f, save.tiltSpeed);
 		Assert.Equal(0, save.level);
 		Assert.Equal(0f, save.getBestTime("cardboard_01"));
@@ -20,7 +20,7 @@ public class SaveTests {
 		save.musicVolume = 0.25f;
 		save.SavePreferences();
 
-		save = Restarted(data);
+		save = Game.Save(data);
 		Assert.Equal(3, save.level);
 		Assert.Equal(12.5f, save.getBestTime("cardboard_01"));
 		Assert.True(save.getSecretFound("cardboard_02"));
@@ -29,16 +29,11 @@ public class SaveTests {
 
 		save.ClearProgress();
 		save.resetMusicVolume();
-		save = Restarted(data);
+		save = Game.Save(data);
 		Assert.Equal(0, save.level);
 		Assert.Equal(0f, save.getBestTime("cardboard_01"));
 		Assert.False(save.getSecretFound("cardboard_02"));
 		Assert.Equal(string.Empty, save.selectedMarbleMaterialName);
 		Assert.Equal(0.25f, save.musicVolume);
-	}
-
-	static MarbleMuseSave Restarted(string data) {
-		Game.Restart(data);
-		return MarbleMuseSave.Instance;
 	}
 }

@@ -293,7 +293,7 @@ namespace UnityEngine {
 				Message("OnGUI", m);
 			}
 			Input.EndFrame();
-			if (sceneToLoad != null) {
+			if (sceneToLoad != null && !ended) {
 				string scene = sceneToLoad;
 				sceneToLoad = null;
 				Load(scene);
