@@ -16,14 +16,15 @@ public class PlayerController : MonoBehaviour {
 	/// </summary>
 	public static string gameMode = "normal";
 
+	private const float MAX_TILT = 20f;
+	private const float KILL_DEPTH = 30f;
+	private const float MIN_ZOOM = 0.5f;
+	private const float MAX_ZOOM = 2f;
+	private const float CHALLENGE_GRAVITY_MULTIPLIER = 1.5f;
+
 	public GameObject view;
 	public GameObject zRotation;
 	public GameObject xRotation;
-	public float maxTilt = 20f;
-	public float killDepth = 30f;
-	public float minZoom = 0.5f;
-	public float maxZoom = 2f;
-	public float challengeGravityMultiplier = 1.5f;
 
 	public string gameState;
 	public float endTime;
@@ -91,7 +92,7 @@ public class PlayerController : MonoBehaviour {
 			SetShown(star, starTag == "RedStar");
 		}
 		starsLeft = GameObject.FindGameObjectsWithTag(starTag).Length;
-		gravity = gameMode == "challenge" ? 9.81f * challengeGravityMultiplier : 9.81f;
+		gravity = gameMode == "challenge" ? 9.81f * CHALLENGE_GRAVITY_MULTIPLIER : 9.81f;
 		Tilt();
 
 		gameState = "playing";
@@ -128,8 +129,8 @@ public class PlayerController : MonoBehaviour {
 				view.transform.Rotate(new Vector3(0f, 90f, 0f));
 			}
 			// Scrolling up zooms in; 1 is the camera's starting distance.
-			zoomLevel = Mathf.Clamp(zoomLevel - Input.GetAxis("Mouse ScrollWheel"), minZoom, maxZoom);
-			if (transform.position.y < startHeight - killDepth) {
+			zoomLevel = Mathf.Clamp(zoomLevel - Input.GetAxis("Mouse ScrollWheel"), MIN_ZOOM, MAX_ZOOM);
+			if (transform.position.y < startHeight - KILL_DEPTH) {
 				Lose();
 			}
 		} else if (gameState == "paused" && Input.GetButtonDown("Pause")) {
@@ -139,11 +140,11 @@ public class PlayerController : MonoBehaviour {
 
 	/// <summary>
 	/// Moving the mouse right rolls the board right and moving it up pitches it forward, scaled by
-	/// the saved tilt speed and bounded by maxTilt. Gravity points down the rig's tilted up axis.
+	/// the saved tilt speed and bounded by MAX_TILT degrees. Gravity points down the rig's tilted up axis.
 	/// </summary>
 	private void Tilt() {
-		roll = Mathf.Clamp(roll + Input.GetAxis("Mouse X") * marbleMuseSave.tiltSpeed, -maxTilt, maxTilt);
-		pitch = Mathf.Clamp(pitch - Input.GetAxis("Mouse Y") * marbleMuseSave.tiltSpeed, -maxTilt, maxTilt);
+		roll = Mathf.Clamp(roll + Input.GetAxis("Mouse X") * marbleMuseSave.tiltSpeed, -MAX_TILT, MAX_TILT);
+		pitch = Mathf.Clamp(pitch - Input.GetAxis("Mouse Y") * marbleMuseSave.tiltSpeed, -MAX_TILT, MAX_TILT);
 		zRotation.transform.localEulerAngles = new Vector3(0f, 0f, roll);
 		xRotation.transform.localEulerAngles = new Vector3(pitch, 0f, 0f);
 		Physics.gravity = xRotation.transform.up * -gravity;

@@ -47,6 +47,7 @@ public static class Game {
 		StringBuilder printed = new StringBuilder();
 		Engine.output = line => printed.AppendLine(line);
 		Program.Run(new[] { "--data", dataFolder }.Concat(options).ToArray(), new StringReader(commands));
+		Xunit.Assert.DoesNotContain("Exception: ", printed.ToString());
 		return printed.ToString();
 	}
 }

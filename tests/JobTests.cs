@@ -129,9 +129,10 @@ public class JobTests {
 
 	[Fact]
 	public void NormalPlayTiltsCollectsStarsWinsAndSaves() {
-		string run = Game.Play(data, Game.FirstLevel + "click Start\nmove 5 -3\nshow xRotation\nkey R\nshow View\nscroll 0.5\nwait 2\nshow Main Camera\n"
+		string run = Game.Play(data, Game.FirstLevel + "click Start\nmove 5 -3\nshow xRotation\nshow Player\nkey R\nshow View\nscroll 0.5\nwait 2\nshow Main Camera\n"
 			+ "enter Star 1\nenter Secret Marble\nenter Star 2\nenter Star 3\nscreen\nclick Continue\nclick Continue\nclick Continue\nscreen\nclick Next Level\nwait 2\n");
 		Assert.Contains("xRotation (tag Untagged): position (0.00, 1.00, 0.00), rotation (3.00, 0.00, 5.00)", run);
+		Assert.Contains("constraints None, gravity (0.85, -9.76, -0.51)", run);
 		Assert.Contains("View (tag Untagged): position (0.00, 1.00, 0.00), rotation (0.00, 90.00, 0.00)", run);
 		Assert.Contains("Clip played: pickupSound at volume 0.80\nClip played: secretSound at volume 0.80\nClip played: pickupSound at volume 0.80\nClip played: lastPickupSound at volume 0.80\nClip played: winSound", run);
 		Assert.Matches(@"texture goldMedal\n  label Completed in 2\.\d\d seconds - New Record!\n  button Leaderboard Rank: 1\n  label Secret Marble Collected!", run);
@@ -150,7 +151,8 @@ public class JobTests {
 		save.level = 1;
 		save.setBestTime("cardboard_01", 10f);
 		save.SaveProgress();
-		string run = Game.Play(data, Game.FirstLevel + "click Challenge\nclick Start\n" + Game.AllStars + "screen\nclick Continue\nclick Play again\nwait 2\nscreen\n");
+		string run = Game.Play(data, Game.FirstLevel + "click Challenge\nclick Start\nshow Player\n" + Game.AllStars + "screen\nclick Continue\nclick Play again\nwait 2\nscreen\n");
+		Assert.Matches(@"constraints None, gravity \(-?0\.00, -14\.7\d, -?0\.00\)", run);
 		Assert.Contains("texture platinumMedal\n  label Completed in 0.05 seconds - New Record!", run);
 		Assert.Contains("texture checkBoxChecked\n  label Platinum (7 seconds)\n  texture platinumMedalSmall\n  label 0.05 seconds", run);
 		Assert.Equal(10f, Game.Save(data).getBestTime("cardboard_01"));
@@ -224,7 +226,7 @@ public class JobTests {
 		Assert.Contains("emission RGBA(0.30, 0.30, 0.30, 0.30)", run);
 		Assert.Contains("Clip played: bumperPopReturn at volume 0.80\nBumper Launcher (tag Untagged): position (6.00, 0.50, 6.00)", run);
 		Assert.Contains("Clip played: woodenHitSound at volume 0.80\nAudio on Player plays woodenRollSound", run);
-		Assert.Contains("rigidbody velocity (-20.82, 1.73, -20.82), drag 5, constraints None\n  audio woodenRollSound, volume 0.80, pitch 0.80", run);
+		Assert.Matches(@"rigidbody velocity \(-20\.82, 1\.73, -20\.82\), drag 5, constraints None, gravity [^\n]*\n  audio woodenRollSound, volume 0\.80, pitch 0\.80", run);
 		Assert.Equal(3, Count(run, "drag 0, constraints None"));
 		Assert.Contains("trajectory of 30 points\nClip played: cannonFire at volume 0.80", run);
 		Assert.Contains("rigidbody velocity (0.00, 14.14, 14.14)", run);

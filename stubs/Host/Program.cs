@@ -172,7 +172,7 @@ public static class Program {
 			Engine.Log("  collider " + (collider.enabled ? "on" : "off"));
 		Rigidbody body = g.GetComponent<Rigidbody>();
 		if (body != null)
-			Engine.Log(string.Format("  rigidbody velocity {0}, drag {1}, constraints {2}", body.velocity, body.drag, body.constraints));
+			Engine.Log(string.Format("  rigidbody velocity {0}, drag {1}, constraints {2}, gravity {3}", body.velocity, body.drag, body.constraints, Physics.gravity));
 		AudioSource audio = g.GetComponent<AudioSource>();
 		if (audio != null)
 			Engine.Log(string.Format("  audio {0}, volume {1:F2}, pitch {2:F2}{3}{4}", audio.clip == null ? "none" : audio.clip.name, audio.volume, audio.pitch, audio.mute ? ", muted" : string.Empty, audio.isPlaying ? ", playing" : string.Empty));

@@ -40,10 +40,9 @@ namespace UnityEngine {
 	public class Material : Object {
 		public Shader shader = Shader.Find("Standard");
 		public readonly Dictionary<string, Color> colors = new Dictionary<string, Color> { { "_Color", Color.white }, { "_EmissionColor", Color.black } };
-		public readonly HashSet<string> keywords = new HashSet<string>();
 
 		public Color color { get { return colors["_Color"]; } set { colors["_Color"] = value; } }
-		public void EnableKeyword(string keyword) { keywords.Add(keyword); }
+		public void EnableKeyword(string keyword) { }
 		public void SetColor(string property, Color value) { colors[property] = value; }
 		public Color GetColor(string property) { return colors[property]; }
 		public bool HasProperty(string property) { return colors.ContainsKey(property); }

@@ -34,15 +34,14 @@ namespace UnityEngine {
 	public class Rigidbody : Component {
 		public Vector3 velocity;
 		public float drag;
-		public float mass = 1f;
 		public RigidbodyConstraints constraints;
 
-		/// <summary>Unity's rule: the force falls off linearly to the radius, applied over one physics step of 0.02 s.</summary>
+		/// <summary>Unity's rule: the force falls off linearly to the radius, applied to a mass of 1 over one physics step of 0.02 s.</summary>
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius) {
 			Vector3 away = transform.position - explosionPosition;
 			float distance = away.magnitude;
 			if (distance <= explosionRadius)
-				velocity = velocity + away.normalized * (explosionForce * (1f - distance / explosionRadius) * 0.02f / mass);
+				velocity = velocity + away.normalized * (explosionForce * (1f - distance / explosionRadius) * 0.02f);
 		}
 	}
 
