@@ -21,7 +21,7 @@ public static class SteamLeaderboards {
 		return Entries().Where(e => e[0] == board).OrderBy(e => int.Parse(e[2]));
 	}
 
-	public static List<string> Friends() {
+	static List<string> Friends() {
 		string file = DataFile("steam_friends.txt");
 		return File.Exists(file) ? File.ReadAllLines(file).ToList() : new List<string>();
 	}
