@@ -370,7 +370,7 @@ public class GuiController : MonoBehaviour {
 
 	    if (challengeTime != Mathf.Infinity) {
 	            Texture t = noMedalSmall;
-	            if (challengeTime < level.platinumTime) {
+	            if (challengeTime <= level.platinumTime) {
 	                t = platinumMedalSmall;
 	            }
 

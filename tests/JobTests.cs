@@ -150,8 +150,10 @@ public class JobTests {
 		MarbleMuseSave save = Game.Save(data);
 		save.level = 1;
 		save.setBestTime("cardboard_01", 10f);
+		save.setBestChallengeTime("cardboard_01", 7f);
 		save.SaveProgress();
-		string run = Game.Play(data, Game.FirstLevel + "click Challenge\nclick Start\nshow Player\n" + Game.AllStars + "screen\nclick Continue\nclick Play again\nwait 2\nscreen\n");
+		string run = Game.Play(data, Game.FirstLevel + "click Challenge\nscreen\nclick Start\nshow Player\n" + Game.AllStars + "screen\nclick Continue\nclick Play again\nwait 2\nscreen\n");
+		Assert.Contains("label Platinum (7 seconds)\n  texture platinumMedalSmall\n  label 7.00 seconds", run);
 		Assert.Matches(@"constraints None, gravity \(-?0\.00, -14\.7\d, -?0\.00\)", run);
 		Assert.Contains("texture platinumMedal\n  label Completed in 0.05 seconds - New Record!", run);
 		Assert.Contains("texture checkBoxChecked\n  label Platinum (7 seconds)\n  texture platinumMedalSmall\n  label 0.05 seconds", run);
