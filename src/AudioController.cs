@@ -151,8 +151,9 @@ public class AudioController : MonoBehaviour {
 			// and speed 5 or more gives 1.
 			float volume = Mathf.Clamp((GetComponent<Rigidbody>().velocity.magnitude/5f) * marbleMuseSave.effectsVolume, 0f, marbleMuseSave.effectsVolume);
 			GetComponent<AudioSource>().volume = volume;
-			// Pitch equals volume, so a slow marble sounds lower; at rest both are 0.
-			GetComponent<AudioSource>().pitch = volume;
+			// Pitch follows speed alone, reaching 1 at speed 5, so a slow marble sounds lower; at rest
+			// both are 0.
+			GetComponent<AudioSource>().pitch = Mathf.Clamp(GetComponent<Rigidbody>().velocity.magnitude/5f, 0f, 1f);
 		}
 		else
 			GetComponent<AudioSource>().volume = 0f;

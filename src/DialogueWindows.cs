@@ -305,15 +305,19 @@ public class DialogueWindows
 
 			if (GUILayout.Button("Reset"))
 			{
-				// Reset writes defaults into the save object but does not call SavePreferences;
-				// Save or Cancel decides what is kept.
+				// Reset reads the defaults from the save object and puts its values back, so Save or
+				// Cancel decides what is kept.
+				float savedVolume = marbleMuseSave.musicVolume;
 				marbleMuseSave.resetMusicVolume();
 				musicVolume = marbleMuseSave.musicVolume;
+				marbleMuseSave.musicVolume = savedVolume;
 				// Set volume immediately.
 				musicAudioSource.volume = musicVolume;
 
+				savedVolume = marbleMuseSave.effectsVolume;
 				marbleMuseSave.resetEffectsVolume();
 				effectsVolume = marbleMuseSave.effectsVolume; 
+				marbleMuseSave.effectsVolume = savedVolume;
 			}
 
 			GUILayout.EndHorizontal();
@@ -443,8 +447,10 @@ public class DialogueWindows
 
 			if (GUILayout.Button("Reset"))
 			{
+				float savedTiltSpeed = marbleMuseSave.tiltSpeed;
 				marbleMuseSave.resetTiltSpeed();
 				tiltSpeed = marbleMuseSave.tiltSpeed;
+				marbleMuseSave.tiltSpeed = savedTiltSpeed;
 			}
 
 			GUILayout.EndHorizontal();

@@ -12,6 +12,7 @@ public class DragBoxController : MonoBehaviour
 	
 	private float defaultDrag;
 	private bool defaultDragStored = false;
+	private int zonesInside = 0;
 
 	private MarbleMuseSave marbleMuseSave;
 
@@ -32,22 +33,24 @@ public class DragBoxController : MonoBehaviour
 				defaultDragStored = true;
 			}
 				
+			zonesInside++;
 			GetComponent<Rigidbody>().drag = drag;
 		}
 	}
 	
 	private void OnTriggerExit(Collider other)
 	{
-		if (other.gameObject.name == dragName)
+		// The default comes back only when the marble has left every zone it entered.
+		if (other.gameObject.name == dragName && --zonesInside == 0)
 			GetComponent<Rigidbody>().drag = defaultDrag;
 	}
 
 	private void LateUpdate()
 	{
 		// Speed 5 or more plays at full effects volume; e.g. speed 2.5 with volume 0.8 gives 0.4.
-		// Pitch follows the same value, so a still marble is silent.
+		// Pitch follows speed alone, up to 1 at speed 5; a still marble is silent.
 		float volume = Mathf.Clamp(GetComponent<Rigidbody>().velocity.magnitude / 5.0f * marbleMuseSave.effectsVolume, 0f, marbleMuseSave.effectsVolume);
 		GetComponent<AudioSource>().volume = volume;
-		GetComponent<AudioSource>().pitch = volume;
+		GetComponent<AudioSource>().pitch = Mathf.Clamp(GetComponent<Rigidbody>().velocity.magnitude / 5.0f, 0f, 1f);
 	}
 }

@@ -79,6 +79,11 @@ public class GuiController : MonoBehaviour {
     private AudioController audioController;
     private SteamController steamController;
     private DialogueWindows dialogueWindows;
+    /// <summary>
+    /// A 1x1 clear texture, made once in Start, serves as the normal and hover background, so the
+    /// label-buttons draw as plain text with no button box.
+    /// </summary>
+    private Texture2D texture;
     
     public GuiController() {
     }
@@ -100,6 +105,10 @@ public class GuiController : MonoBehaviour {
         // and the Steam controller, and is drawn from OnGUI through UpdateGUI.
         this.dialogueWindows = new DialogueWindows(this.marbleMuseSave, this.guiSkin, Camera.main.GetComponent<AudioSource>(), this.steamController);
         this.dialogueWindows.dialogueClosed += new System.EventHandler(this.closedDialogue);
+
+        this.texture = new Texture2D(1, 1);
+        this.texture.SetPixel(0, 0, Color.clear);
+        this.texture.Apply();
     }
 
     void closedDialogue(object sender, System.EventArgs args) { }
@@ -135,12 +144,6 @@ public class GuiController : MonoBehaviour {
             }
         } else {
             GUI.skin = guiSkin;
-
-            // A 1x1 clear texture serves as the normal and hover background, so the label-buttons
-            // draw as plain text with no button box.
-            Texture2D texture = new Texture2D(1, 1);
-            texture.SetPixel(0, 0, Color.clear);
-            texture.Apply();
 
             titleStyle = new GUIStyle();
             titleStyle.fontSize = 32;

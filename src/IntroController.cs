@@ -16,14 +16,14 @@ public class IntroController : MonoBehaviour {
 	}
 	
 	void Update () {
-		// The flag makes sure Load is called only once, even when the timeout and a key press come
+		// The flag and the else make sure Load is called only once, even when the timeout and a key press come
 		// in the same frame.
 		if(!loadingGame) {
 			if(startTime + 4 < Time.time) {
 				loadingGame = true;
 				sceneLoader.Load("menu");
 			}
-			if (Input.anyKeyDown) {
+			else if (Input.anyKeyDown) {
 				loadingGame = true;
 				sceneLoader.Load("menu");
 			}

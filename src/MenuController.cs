@@ -160,6 +160,7 @@ public class MenuController: MonoBehaviour {
 		// Credits stay hidden until the saved level reaches the number of levels.
 		if (marbleMuseSave.level < levels.Count) {
 			creditsText.GetComponent<Renderer>().enabled = false;
+			creditsText.GetComponent<Collider>().enabled = false;
 		}
 
 		next1.GetComponent<Renderer>().enabled = false;
@@ -173,6 +174,9 @@ public class MenuController: MonoBehaviour {
 		backToMenu1.GetComponent<Renderer>().enabled = false;
 		backToMenu2.GetComponent<Renderer>().enabled = false;
 		backToMenu3.GetComponent<Renderer>().enabled = false;
+		// A next arrow takes clicks only once the page it leads to is unlocked.
+		next1.GetComponent<Collider>().enabled = marbleMuseSave.level >= 8;
+		next2.GetComponent<Collider>().enabled = marbleMuseSave.level >= 16;
 	}
 
 	/// <summary>

@@ -228,7 +228,7 @@ public class JobTests {
 		Assert.Contains("emission RGBA(0.30, 0.30, 0.30, 0.30)", run);
 		Assert.Contains("Clip played: bumperPopReturn at volume 0.80\nBumper Launcher (tag Untagged): position (6.00, 0.50, 6.00)", run);
 		Assert.Contains("Clip played: woodenHitSound at volume 0.80\nAudio on Player plays woodenRollSound", run);
-		Assert.Matches(@"rigidbody velocity \(-20\.82, 1\.73, -20\.82\), drag 5, constraints None, gravity [^\n]*\n  audio woodenRollSound, volume 0\.80, pitch 0\.80", run);
+		Assert.Matches(@"rigidbody velocity \(-20\.82, 1\.73, -20\.82\), drag 5, constraints None, gravity [^\n]*\n  audio woodenRollSound, volume 0\.80, pitch 1\.00", run);
 		Assert.Equal(3, Count(run, "drag 0, constraints None"));
 		Assert.Contains("trajectory of 30 points\nClip played: cannonFire at volume 0.80", run);
 		Assert.Contains("rigidbody velocity (0.00, 14.14, 14.14)", run);
