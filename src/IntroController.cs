@@ -16,8 +16,8 @@ public class IntroController : MonoBehaviour {
 	}
 	
 	void Update () {
-		// The flag and the else make sure Load is called only once, even when the timeout and a key press come
-		// in the same frame.
+		// The flag and the else make sure Load is called only once, even when the timeout and a key
+		// press come in the same frame.
 		if(!loadingGame) {
 			if(startTime + 4 < Time.time) {
 				loadingGame = true;
