@@ -15,12 +15,12 @@ public class CollidingDetector : MonoBehaviour {
 	
 	void OnCollisionEnter(Collision collision) {
 		if (collision.gameObject != null) {
-			GameObject colldingGameObject = collision.gameObject;
-			if (colliding.ContainsKey(colldingGameObject)) {
-				colliding[colldingGameObject]++;
+			GameObject collidingGameObject = collision.gameObject;
+			if (colliding.ContainsKey(collidingGameObject)) {
+				colliding[collidingGameObject]++;
 			}
 			else {
-				colliding.Add(colldingGameObject, 1);
+				colliding.Add(collidingGameObject, 1);
 				// The event fires only for the first contact with an object; repeat contacts just
 				// raise its count.
 				if (changed != null) {
@@ -34,13 +34,13 @@ public class CollidingDetector : MonoBehaviour {
 	
 	void OnCollisionExit(Collision collision) {
 		if (collision.gameObject != null) {
-			GameObject colldingGameObject = collision.gameObject;
-			if (colliding.ContainsKey(colldingGameObject)) {
-				colliding[colldingGameObject]--;
+			GameObject collidingGameObject = collision.gameObject;
+			if (colliding.ContainsKey(collidingGameObject)) {
+				colliding[collidingGameObject]--;
 				// An object is removed only at zero, so IsColliding stays true while any contact
 				// remains.
-				if (colliding[colldingGameObject] == 0) {
-					colliding.Remove(colldingGameObject);
+				if (colliding[collidingGameObject] == 0) {
+					colliding.Remove(collidingGameObject);
 				}
 			}
 		}		

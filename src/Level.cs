@@ -126,7 +126,7 @@ public class Level {
 		return true;
 	}
 	
-	public static Boolean ProtoypeComplete(MarbleMuseSave marbleMuseSave) {
+	public static Boolean PrototypeComplete(MarbleMuseSave marbleMuseSave) {
 		List<Level> levels = GetLevels();
 		// Indexes 8 to 15 are levels 9 to 16.
 		for(int i = 8; i < 16; i++) {

@@ -8,7 +8,7 @@ public class LoadingController : MonoBehaviour {
 	private GUIStyle titleStyle;
 	private Save.MarbleMuseSave marbleMuseSave;
 	private float lastUpdate = 0;
-	private int numElipses = 1;
+	private int numEllipses = 1;
 
 	void Start() {
 		marbleMuseSave = Save.MarbleMuseSave.Instance;
@@ -27,12 +27,12 @@ public class LoadingController : MonoBehaviour {
 		// every 0.3 seconds.
 		if(lastUpdate == 0 || Time.time > lastUpdate + 0.3f) {
 			string t = "Loading";
-			for(int i = 0;i<numElipses;i++) {
+			for(int i = 0;i<numEllipses;i++) {
 				t += ".";
 			}
 			this.text.GetComponent<Text>().text = t;
 			// The dots cycle through 1, 2, 3, 0 and back, so the count is never more than three.
-			numElipses = numElipses == 3 ? 0 : numElipses + 1;
+			numEllipses = numEllipses == 3 ? 0 : numEllipses + 1;
 			lastUpdate = Time.time;
 		}
 	}

@@ -87,7 +87,7 @@ public class RulesTests {
 		Assert.False(Level.ProofOfConceptComplete(save));
 		save.setBestTime(levels[7].sceneName, 1000f);
 		Assert.True(Level.ProofOfConceptComplete(save));
-		Assert.False(Level.ProtoypeComplete(save));
+		Assert.False(Level.PrototypeComplete(save));
 		Assert.False(Level.ProductComplete(save));
 
 		save.level = 7;
