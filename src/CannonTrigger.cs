@@ -22,7 +22,7 @@ public class CannonTrigger : MonoBehaviour {
 		marbleMuseSave = MarbleMuseSave.Instance;
 		player = GameObject.Find ("Player");
 		collidingDetector = player.GetComponent<CollidingDetector>();
-		tp = marblePlaceholder.GetComponent<TrajectoryPredictor3D>();;
+		tp = marblePlaceholder.GetComponent<TrajectoryPredictor3D>();
 	}
 	
 	private void OnTriggerEnter(Collider other) {

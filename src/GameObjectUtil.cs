@@ -14,7 +14,7 @@ public class GameObjectUtil
 		
 	    for (int i=0; i < children.Length; i++)
 		{
-			children[i] = gameObject.transform.transform.GetChild(i).gameObject;
+			children[i] = gameObject.transform.GetChild(i).gameObject;
 		}
 		
 	    return children;

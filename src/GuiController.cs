@@ -84,9 +84,6 @@ public class GuiController : MonoBehaviour {
     /// label-buttons draw as plain text with no button box.
     /// </summary>
     private Texture2D texture;
-    
-    public GuiController() {
-    }
 
     // Use this for initialization
     void Start() {
@@ -95,16 +92,16 @@ public class GuiController : MonoBehaviour {
         this.wonState = WON_START_STATE;
         this.pauseState = PAUSE_DEFAULT_STATE;
 
-        this.playerController = (GetComponent("PlayerController") as PlayerController);
-	this.steamController = (GetComponent("SteamController") as SteamController);
+        this.playerController = GetComponent("PlayerController") as PlayerController;
+	this.steamController = GetComponent("SteamController") as SteamController;
         this.level = Level.GetLevel(Application.loadedLevelName);
-        this.sceneLoader = (GameObject.FindGameObjectWithTag("SceneChanger").GetComponent("SceneLoader") as SceneLoader);
-        this.audioController = (GetComponent("AudioController") as AudioController);
+        this.sceneLoader = GameObject.FindGameObjectWithTag("SceneChanger").GetComponent("SceneLoader") as SceneLoader;
+        this.audioController = GetComponent("AudioController") as AudioController;
 
         // DialogueWindows gets the shared save, skin, the music's audio source on the main camera
         // and the Steam controller, and is drawn from OnGUI through UpdateGUI.
         this.dialogueWindows = new DialogueWindows(this.marbleMuseSave, this.guiSkin, Camera.main.GetComponent<AudioSource>(), this.steamController);
-        this.dialogueWindows.dialogueClosed += new System.EventHandler(this.closedDialogue);
+        this.dialogueWindows.dialogueClosed += this.closedDialogue;
 
         this.texture = new Texture2D(1, 1);
         this.texture.SetPixel(0, 0, Color.clear);

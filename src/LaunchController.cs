@@ -35,7 +35,7 @@ public class LaunchController : MonoBehaviour {
 				// Unfreezing must come before the force is applied, or the frozen body would not
 				// move.
 				player.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
-				player.gameObject.GetComponent<Rigidbody>().AddExplosionForce(1500f, plungerEnd, 400f);
+				player.GetComponent<Rigidbody>().AddExplosionForce(1500f, plungerEnd, 400f);
 				AudioSource.PlayClipAtPoint(launchSound, transform.position, marbleMuseSave.effectsVolume);
 				plunger.transform.position = plungerEnd;
 				// The return delay scales with timeScale, so in slow motion the plunger stays out

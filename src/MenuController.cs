@@ -186,7 +186,7 @@ public class MenuController: MonoBehaviour {
 	private void SetupMarbles() {
 		foreach (GameObject g in secretMarbles) {
 			foreach (Renderer r in g.GetComponentsInChildren<Renderer>()) {
-				r.GetComponent<Renderer>().enabled = false;
+				r.enabled = false;
 			}
 		}
 		
@@ -206,7 +206,7 @@ public class MenuController: MonoBehaviour {
 					secretMarbles[s].transform.GetChild(0).GetComponent<Renderer>().material.name = name;
 					mat2.name = name;
 					foreach (Renderer r in secretMarbles[s].GetComponentsInChildren<Renderer>()) {
-						r.GetComponent<Renderer>().enabled = true;
+						r.enabled = true;
 					}
 					
 					// Resetting before the offset keeps the 0.1 forward nudge from adding up
