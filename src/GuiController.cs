@@ -17,14 +17,10 @@ public class GuiController : MonoBehaviour {
     private const float menuHeight = 400;
     private const float contentWidth = 580;
     private const float contentHeight = 340;
-    /// <summary>
-    /// Derived sizes: columnWidth is 580 / 2 = 290, and columnHeight is 340 - 90 = 250, which is
-    /// the content height minus the header (50) and footer (40).
-    /// </summary>
-    private const float columnWidth = 580/2;
+    private const float columnWidth = contentWidth / 2;
     private const float headerHeight = 50;
     private const float footerHeight = 40;
-    private const float columnHeight = 340-90;
+    private const float columnHeight = contentHeight - headerHeight - footerHeight;
     private const float buttonHeight = 40;
     private const float buttonWidth = 200;
     private const float medalWidth = 120;
@@ -115,7 +111,7 @@ public class GuiController : MonoBehaviour {
         if (playerController.gameState == "playing") {
 
             if (showMouseMovement) {
-                GUI.DrawTexture(new Rect(Screen.width / 2 - buttonWidth / 2, 100, buttonWidth, buttonWidth), mouseMovement);
+                GUI.DrawTexture(new Rect(Screen.width / 2 - 100, 100, 200, 200), mouseMovement);
 
                 // A hint hides itself 4 seconds after showHelpTime. All three hints share that one
                 // timestamp.
@@ -125,7 +121,7 @@ public class GuiController : MonoBehaviour {
             }
 
             if (showMouseRightClick) {
-                GUI.DrawTexture(new Rect(Screen.width / 2 - buttonWidth / 2, 100, buttonWidth, buttonWidth), mouseRightClick);
+                GUI.DrawTexture(new Rect(Screen.width / 2 - 100, 100, 200, 200), mouseRightClick);
 
                 if (showHelpTime + 4 < Time.time) {
                     showMouseRightClick = false;
@@ -133,7 +129,7 @@ public class GuiController : MonoBehaviour {
             }
 
             if (showMouseScroll) {
-                GUI.DrawTexture(new Rect(Screen.width / 2 - buttonWidth / 2, 100, buttonWidth, buttonWidth), mouseScroll);
+                GUI.DrawTexture(new Rect(Screen.width / 2 - 100, 100, 200, 200), mouseScroll);
 
                 if (showHelpTime + 4 < Time.time) {
                     showMouseScroll = false;
@@ -187,9 +183,8 @@ public class GuiController : MonoBehaviour {
 	    	guiEnabled = false;
 	    }
 
-            // The top edge uses buttonWidth (200), which is half of menuHeight (400), so the panel
-            // is centred vertically. For example, at 1080 px tall it spans 340 to 740.
-            GUI.BeginGroup(new Rect(Screen.width / 2 - menuWidth / 2, Screen.height / 2 - buttonWidth, menuWidth, menuHeight));
+            // The panel is centred; for example, at 1080 px tall it spans 340 to 740.
+            GUI.BeginGroup(new Rect(Screen.width / 2 - menuWidth / 2, Screen.height / 2 - menuHeight / 2, menuWidth, menuHeight));
             GUI.DrawTexture(new Rect(0, 0, menuWidth, menuHeight), levelInfo);
             // The 30 px inset leaves a 30 px margin on each side: 640 - 580 = 60 and 400 - 340 =
             // 60.
@@ -278,20 +273,20 @@ public class GuiController : MonoBehaviour {
         GUI.BeginGroup(new Rect(columnWidth / 2 - buttonWidth / 2, 30, buttonWidth, 190));
             if (gmLevel) {
 		// GUI.Toggle returns true while it is selected, so the chosen mode is written again every
-		// frame. Clicking another toggle switches the mode. Rows are spaced by headerHeight (50).
-		if (GUI.Toggle(new Rect(0, 0, buttonWidth, 40), PlayerController.gameMode == "normal", "Normal")) {
+		// frame. Clicking another toggle switches the mode. Rows are 50 apart.
+		if (GUI.Toggle(new Rect(0, 0, buttonWidth, buttonHeight), PlayerController.gameMode == "normal", "Normal")) {
 		   PlayerController.gameMode = "normal";
 		}
 
 		// Challenge is offered only after gold has been achieved on this level.
 		if (level.goldAchieved(marbleMuseSave) &&
-		    GUI.Toggle(new Rect(0, headerHeight, buttonWidth, 40), PlayerController.gameMode == "challenge", "Challenge")) {
+		    GUI.Toggle(new Rect(0, 50, buttonWidth, buttonHeight), PlayerController.gameMode == "challenge", "Challenge")) {
 		   PlayerController.gameMode = "challenge";
 		}
 
 		// Red Stars is offered only once secrets mode is unlocked for this level.
 		if (level.secretsModeUnlocked(marbleMuseSave) &&
-		    GUI.Toggle(new Rect(0, headerHeight + headerHeight, buttonWidth, 40), PlayerController.gameMode == "secrets", "Red Stars")) {
+		    GUI.Toggle(new Rect(0, 100, buttonWidth, buttonHeight), PlayerController.gameMode == "secrets", "Red Stars")) {
 		   PlayerController.gameMode = "secrets";
 		}
 	    }
@@ -386,9 +381,9 @@ public class GuiController : MonoBehaviour {
 	} 
         GUI.EndGroup();
 
-        GUI.BeginGroup(new Rect(0, 300, contentWidth, 40));
+        GUI.BeginGroup(new Rect(0, 300, contentWidth, footerHeight));
             // The Start button is hidden while no game mode is set.
-            if (PlayerController.gameMode != string.Empty && GUI.Button(new Rect(columnWidth - buttonWidth / 2, 0, buttonWidth, 40), "Start")) {
+            if (PlayerController.gameMode != string.Empty && GUI.Button(new Rect(columnWidth - buttonWidth / 2, 0, buttonWidth, buttonHeight), "Start")) {
                 playerController.StartGame();
 
                 // A hint shows only on a first play: the saved level equals num - 1, meaning this
@@ -448,7 +443,7 @@ public class GuiController : MonoBehaviour {
 
         GUI.EndGroup();
 
-        GUI.BeginGroup(new Rect(0, 300, contentWidth, 40));
+        GUI.BeginGroup(new Rect(0, 300, contentWidth, footerHeight));
 
         WonFooter();
 
@@ -464,7 +459,7 @@ public class GuiController : MonoBehaviour {
         GUI.Label(new Rect(0, 42, contentWidth, 40), "All red stars collected!", headerLabelStyle);
         GUI.EndGroup();
 
-        GUI.BeginGroup(new Rect(0, 300, contentWidth, 40));
+        GUI.BeginGroup(new Rect(0, 300, contentWidth, footerHeight));
         WonFooter();
         GUI.EndGroup();
     }
@@ -495,7 +490,7 @@ public class GuiController : MonoBehaviour {
 
         GUI.EndGroup();
 
-        GUI.BeginGroup(new Rect(0, 300, contentWidth, 40));
+        GUI.BeginGroup(new Rect(0, 300, contentWidth, footerHeight));
         WonFooter();
         GUI.EndGroup();
     }
@@ -506,7 +501,7 @@ public class GuiController : MonoBehaviour {
     /// empty, the next press goes to the "What next?" screen.
     /// </summary>
     void WonFooter() {
-        if (GUI.Button(new Rect(contentWidth / 2 - buttonWidth / 2, 0, buttonWidth, 40), "Continue")) {
+        if (GUI.Button(new Rect(contentWidth / 2 - buttonWidth / 2, 0, buttonWidth, buttonHeight), "Continue")) {
             if (playerController.unlocks.Count == 0) {
                 wonState = WON_COMPLETE_STATE;
             } else {
@@ -527,7 +522,7 @@ public class GuiController : MonoBehaviour {
         GUI.Label(new Rect(0, 42 + 20, contentWidth, 40), wonUnlockMessage, headerLabelStyle);
         GUI.EndGroup();
 
-        GUI.BeginGroup(new Rect(0, 300, contentWidth, 40));
+        GUI.BeginGroup(new Rect(0, 300, contentWidth, footerHeight));
         WonFooter();
         GUI.EndGroup();
 
@@ -545,20 +540,20 @@ public class GuiController : MonoBehaviour {
         // type, Next returns to the menu instead. Only otherwise does it load the next level
         // directly.
         if (level.num >= Level.GetLevels().Count) {
-            if (GUI.Button(new Rect(0, 0, buttonWidth, 40), "Next")) {
+            if (GUI.Button(new Rect(0, 0, buttonWidth, buttonHeight), "Next")) {
                 sceneLoader.Load("credits");
             }
         } else if (level.type != level.nextLevel().type) {
-            if (GUI.Button(new Rect(0, 0, buttonWidth, 40), "Next")) {
+            if (GUI.Button(new Rect(0, 0, buttonWidth, buttonHeight), "Next")) {
                 sceneLoader.Load("menu");
             }
-        } else if (GUI.Button(new Rect(0, 0, buttonWidth, 40), "Next Level")) {
+        } else if (GUI.Button(new Rect(0, 0, buttonWidth, buttonHeight), "Next Level")) {
             LoadNextLevel();
         }
-        if (GUI.Button(new Rect(0, headerHeight, buttonWidth, 40), "Play again")) {
+        if (GUI.Button(new Rect(0, 50, buttonWidth, buttonHeight), "Play again")) {
             sceneLoader.Load(Application.loadedLevelName);
         }
-        if (GUI.Button(new Rect(0, headerHeight + headerHeight, buttonWidth, 40), "Back to Menu")) {
+        if (GUI.Button(new Rect(0, 100, buttonWidth, buttonHeight), "Back to Menu")) {
             sceneLoader.Load("menu");
         }
 
@@ -574,10 +569,10 @@ public class GuiController : MonoBehaviour {
         GUI.BeginGroup(new Rect(columnWidth / 2, headerHeight, columnWidth, columnHeight));
         GUI.BeginGroup(new Rect(columnWidth / 2 - buttonWidth / 2, 55, buttonWidth, 140));
 
-        if (GUI.Button(new Rect(0, 0, buttonWidth, 40), "Play Again")) {
+        if (GUI.Button(new Rect(0, 0, buttonWidth, buttonHeight), "Play Again")) {
             sceneLoader.Load(Application.loadedLevelName);
         }
-        if (GUI.Button(new Rect(0, headerHeight, buttonWidth, 40), "Back to Menu")) {
+        if (GUI.Button(new Rect(0, 50, buttonWidth, buttonHeight), "Back to Menu")) {
             sceneLoader.Load("menu");
         }
 
@@ -593,20 +588,20 @@ public class GuiController : MonoBehaviour {
         GUI.BeginGroup(new Rect(columnWidth / 2, headerHeight, columnWidth, columnHeight));
         GUI.BeginGroup(new Rect(columnWidth / 2 - buttonWidth / 2, 30, buttonWidth, 190));
 
-        if (GUI.Button(new Rect(0, 0, buttonWidth, 40), "Resume")) {
+        if (GUI.Button(new Rect(0, 0, buttonWidth, buttonHeight), "Resume")) {
             playerController.ResumeGame();
         }
-        if (GUI.Button(new Rect(0, headerHeight, buttonWidth, 40), "Restart Level")) {
+        if (GUI.Button(new Rect(0, 50, buttonWidth, buttonHeight), "Restart Level")) {
             // Time.timeScale persists across scene loads, so it is set back to 1 before leaving,
             // and the body is frozen first.
             GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
             Time.timeScale = 1.0f;
             sceneLoader.Load(Application.loadedLevelName);
         }
-        if (GUI.Button(new Rect(0, headerHeight + headerHeight, buttonWidth, 40), "Settings")) {
+        if (GUI.Button(new Rect(0, 100, buttonWidth, buttonHeight), "Settings")) {
             pauseState = PAUSE_SETTINGS_STATE;
         }
-        if (GUI.Button(new Rect(0, headerHeight + headerHeight + headerHeight, buttonWidth, 40), "Back to Menu")) {
+        if (GUI.Button(new Rect(0, 150, buttonWidth, buttonHeight), "Back to Menu")) {
             GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
             Time.timeScale = 1.0f;
             sceneLoader.Load("menu");
@@ -624,16 +619,16 @@ public class GuiController : MonoBehaviour {
         GUI.BeginGroup(new Rect(columnWidth / 2, headerHeight, columnWidth, columnHeight));
         GUI.BeginGroup(new Rect(columnWidth / 2 - buttonWidth / 2, 30, buttonWidth, 190));
 
-        if (GUI.Button(new Rect(0, 0, buttonWidth, 40), "Graphics")) {
+        if (GUI.Button(new Rect(0, 0, buttonWidth, buttonHeight), "Graphics")) {
             dialogueWindows.mode = "graphics";
         }
-        if (GUI.Button(new Rect(0, headerHeight, buttonWidth, 40), "Audio")) {
+        if (GUI.Button(new Rect(0, 50, buttonWidth, buttonHeight), "Audio")) {
             dialogueWindows.mode = "audio";
         }
-        if (GUI.Button(new Rect(0, headerHeight + headerHeight, buttonWidth, 40), "Controls")) {
+        if (GUI.Button(new Rect(0, 100, buttonWidth, buttonHeight), "Controls")) {
             dialogueWindows.mode = "controls";
         }
-        if (GUI.Button(new Rect(0, headerHeight + headerHeight + headerHeight, buttonWidth, 40), "Back")) {
+        if (GUI.Button(new Rect(0, 150, buttonWidth, buttonHeight), "Back")) {
             pauseState = PAUSE_DEFAULT_STATE;
         }
 
