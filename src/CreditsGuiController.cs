@@ -56,9 +56,7 @@ public class CreditsGuiController : MonoBehaviour {
 	}
 	
 	private void OnGUI() {
-		// Centred by half the menu size, 320 by 250; these halves must track menuWidth and
-		// menuHeight.
-		GUI.BeginGroup( new Rect(Screen.width / 2 - 320f, Screen.height / 2 - 250f, menuWidth, menuHeight));
+		GUI.BeginGroup( new Rect(Screen.width / 2 - menuWidth / 2, Screen.height / 2 - menuHeight / 2, menuWidth, menuHeight));
 		// The 30 inset leaves content 620 by 480, 20 less than the menu each way; only 10 of that
 		// is margin on the far side.
 		GUI.BeginGroup(new Rect(30f, 30f, contentWidth, contentHeight));
@@ -79,8 +77,7 @@ public class CreditsGuiController : MonoBehaviour {
 		GUI.Label(new Rect(0f, 100f, columnWidth, 20f), "Dana Ellis", labelStyle);
 		GUI.Label(new Rect(0f, 120f, columnWidth, 20f), "Lee Carter", labelStyle);
 
-		// footerHeight is 140, so this label lands in the 20-step run at 140 between 120 and 160.
-		GUI.Label(new Rect(0f, footerHeight, columnWidth, 20f), "Robin Hale", labelStyle);
+		GUI.Label(new Rect(0f, 140f, columnWidth, 20f), "Robin Hale", labelStyle);
 		GUI.Label(new Rect(0f, 160f, columnWidth, 20f), "Morgan Price", labelStyle);
 		
 		GUI.EndGroup();
@@ -97,12 +94,10 @@ public class CreditsGuiController : MonoBehaviour {
 		GUI.Label(new Rect(0f, 100f, columnWidth, 20f), string.Empty, labelStyle);
 		
 		GUI.Label(new Rect(0f, 120f, columnWidth, 20f), "Software:", labelHeadingStyle);
-		// footerHeight gives 140 here, the row after the heading at 120.
-		GUI.Label(new Rect(0f, footerHeight, columnWidth, 20f), "Unity3D", labelStyle);
+		GUI.Label(new Rect(0f, 140f, columnWidth, 20f), "Unity3D", labelStyle);
 		GUI.Label(new Rect(0f, 160f, columnWidth, 20f), "Blender", labelStyle);
 		GUI.Label(new Rect(0f, 180f, columnWidth, 20f), "Gimp", labelStyle);
-		// columnHeight is 200, the row after 180.
-		GUI.Label(new Rect(0f, columnHeight, columnWidth, 20f), "Linux MultiMedia Studio", labelStyle);
+		GUI.Label(new Rect(0f, 200f, columnWidth, 20f), "Linux MultiMedia Studio", labelStyle);
 		GUI.Label(new Rect(0f, 220f, columnWidth, 20f), "Audacity", labelStyle);
 		
 		GUI.EndGroup();
@@ -114,7 +109,7 @@ public class CreditsGuiController : MonoBehaviour {
 		GUI.Label(new Rect(0f, 0f, contentWidth, 20f), Level.TotalPercent(marbleMuseSave).ToString("F0") + "% Complete", centeredLabel);
 		GUI.Label (new Rect(0f, 40f, contentWidth, 20f), "Congratulations and thanks for playing!", greenlightLabel);
 		// The button is 200 wide from x 210, centred in 620: 210 plus 200 plus 210.
-		if (GUI.Button(new Rect(210f, 70f, columnHeight, 40f), "Back to Menu")) {
+		if (GUI.Button(new Rect(210f, 70f, 200f, 40f), "Back to Menu")) {
 			sceneLoader.Load("menu");
 		}
 		GUI.EndGroup();

@@ -116,9 +116,8 @@ public class Level {
 	
 	public static Boolean ProofOfConceptComplete(MarbleMuseSave marbleMuseSave) {
 		List<Level> levels = GetLevels();
-		// The first eight entries are the concept group. Here MAX_POSSIBLE_SCORE happens to equal
-		// that group size.
-		for(int i = 0; i < MAX_POSSIBLE_SCORE; i++) {
+		// The first eight entries are the concept group.
+		for(int i = 0; i < 8; i++) {
 			Level level = levels[i];
 			if(!level.levelComplete(marbleMuseSave))
 				return false;
